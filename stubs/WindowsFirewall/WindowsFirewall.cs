@@ -1,0 +1,72 @@
+// Stand-in for the Windows Firewall COM server (HNetCfg.FwMgr, HNetCfg.FwAuthorizedApplication),
+// which only Windows has. CreateObject finds these classes by their ProgId in the program's folder.
+// The profile is kept in memory for the whole process, as Windows keeps it for the whole machine.
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.InteropServices;
+
+using NetFwTypeLib;
+
+namespace WindowsFirewall
+{
+    [ProgId("HNetCfg.FwMgr")]
+    public class FwMgr : INetFwMgr
+    {
+        private static readonly FwPolicy policy = new FwPolicy();
+
+        public INetFwPolicy LocalPolicy => policy;
+    }
+
+    public class FwPolicy : INetFwPolicy
+    {
+        public INetFwProfile CurrentProfile { get; } = new FwProfile();
+    }
+
+    public class FwProfile : INetFwProfile
+    {
+        public bool FirewallEnabled { get; set; } = true;
+
+        public bool ExceptionsNotAllowed { get; set; }
+
+        public INetFwAuthorizedApplications AuthorizedApplications { get; } = new FwAuthorizedApplications();
+    }
+
+    public class FwAuthorizedApplications : INetFwAuthorizedApplications
+    {
+        private readonly List<INetFwAuthorizedApplication> apps = new List<INetFwAuthorizedApplication>();
+
+        public void Add(INetFwAuthorizedApplication app)
+        {
+            lock (apps)
+            {
+                Remove(app.ProcessImageFileName);
+                apps.Add(app);
+            }
+        }
+
+        public void Remove(string imageFileName)
+        {
+            lock (apps)
+            {
+                apps.RemoveAll(app => app.ProcessImageFileName == imageFileName);
+            }
+        }
+
+        public IEnumerator GetEnumerator()
+        {
+            lock (apps)
+            {
+                return apps.ToList().GetEnumerator();
+            }
+        }
+    }
+
+    [ProgId("HNetCfg.FwAuthorizedApplication")]
+    public class FwAuthorizedApplication : INetFwAuthorizedApplication
+    {
+        public string Name { get; set; }
+
+        public string ProcessImageFileName { get; set; }
+    }
+}

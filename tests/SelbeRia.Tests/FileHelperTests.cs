@@ -35,6 +35,14 @@ namespace SelbeRia.Tests
         }
 
         [Fact]
+        public void WriteToFile_PathThatIsAFolder_ReturnsTheMessage()
+        {
+            Directory.CreateDirectory(folder);
+
+            Assert.NotEqual("", FileHelper.WriteToFile(folder, "text"));
+        }
+
+        [Fact]
         public void GetFolderData_CountsFilesPerExtension_InSubfoldersToo()
         {
             Directory.CreateDirectory(Path.Combine(folder, "sub"));

@@ -167,9 +167,16 @@ namespace SelbeRia.Helpers
             return result;
         }
 
+        /// <summary>
+        /// Apre il BrowserDialog sulla url, con postBytes come corpo della richiesta.
+        /// </summary>
         public static void BrowserNavigateToPage(string url, byte[] postBytes)
         {
-            BrowserNavigateToPage(url, postBytes);
+            var browserDialog = new BrowserDialog();
+
+            browserDialog.Browser.Navigate(url, null, postBytes, null);
+
+            browserDialog.Show();
         }
     }
 }

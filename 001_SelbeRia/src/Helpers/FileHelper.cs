@@ -39,11 +39,11 @@ namespace SelbeRia.Helpers
                 }
 
                 // Scrive per linee solo se il file non è già in uso.
-                var sw = new StreamWriter(path, append);
                 // The result is empty on success and holds the exception message when the write
                 // fails, so callers test for an empty string.
                 try
                 {
+                    var sw = new StreamWriter(path, append);
                     sw.WriteLine(text);
                     // WriteLine appends a newline after the text. Close flushes it to disk.
                     sw.Close();

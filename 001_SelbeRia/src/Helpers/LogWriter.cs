@@ -34,8 +34,8 @@ namespace SelbeRia.Helpers
 		private static DateTime LastFlushed = DateTime.Now;
 		static int maxLogAge = 10; //Maximum age of unflushed log in seconds
 		static int queueSize = 20; //Maximum size of queue to hold unflushed logs
-		private static string logDir;
-		private static string logFile;
+		private static string logDir = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
+		private static string logFile = "log.txt";
 
 		private LogWriter() { }
 

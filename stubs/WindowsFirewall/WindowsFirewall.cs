@@ -3,7 +3,6 @@
 // The profile is kept in memory for the whole process, as Windows keeps it for the whole machine.
 using System.Collections;
 using System.Collections.Generic;
-using System.Linq;
 using System.Runtime.InteropServices;
 
 using NetFwTypeLib;
@@ -38,27 +37,17 @@ namespace WindowsFirewall
 
         public void Add(INetFwAuthorizedApplication app)
         {
-            lock (apps)
-            {
-                Remove(app.ProcessImageFileName);
-                apps.Add(app);
-            }
+            apps.Add(app);
         }
 
         public void Remove(string imageFileName)
         {
-            lock (apps)
-            {
-                apps.RemoveAll(app => app.ProcessImageFileName == imageFileName);
-            }
+            apps.RemoveAll(app => app.ProcessImageFileName == imageFileName);
         }
 
         public IEnumerator GetEnumerator()
         {
-            lock (apps)
-            {
-                return apps.ToList().GetEnumerator();
-            }
+            return apps.GetEnumerator();
         }
     }
 

@@ -26,6 +26,18 @@ namespace SelbeRia.Tests
 
             Assert.Equal("", FileHelper.WriteToFile(path, "three", false));
             Assert.Equal(new[] { "three" }, File.ReadAllLines(path));
+
+            // A bare file name goes to the working folder.
+            var bare = Guid.NewGuid() + ".txt";
+            try
+            {
+                Assert.Equal("", FileHelper.WriteToFile(bare, "four"));
+                Assert.Equal(new[] { "four" }, File.ReadAllLines(bare));
+            }
+            finally
+            {
+                File.Delete(bare);
+            }
         }
 
         [Fact]

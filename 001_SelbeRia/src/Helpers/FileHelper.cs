@@ -33,7 +33,8 @@ namespace SelbeRia.Helpers
             {
                 // A null, empty or blank path writes nothing and returns an empty string.
                 if (string.IsNullOrWhiteSpace(path)) return "";
-                if (!Directory.Exists(Path.GetDirectoryName(path)))
+                // A bare file name has no folder part and goes to the working folder.
+                if (Path.GetDirectoryName(path) != "" && !Directory.Exists(Path.GetDirectoryName(path)))
                 {
                     Directory.CreateDirectory(Path.GetDirectoryName(path));
                 }
@@ -43,10 +44,12 @@ namespace SelbeRia.Helpers
                 // fails, so callers test for an empty string.
                 try
                 {
-                    var sw = new StreamWriter(path, append);
-                    sw.WriteLine(text);
-                    // WriteLine appends a newline after the text. Close flushes it to disk.
-                    sw.Close();
+                    using (var sw = new StreamWriter(path, append))
+                    {
+                        sw.WriteLine(text);
+                        // WriteLine appends a newline after the text. Close flushes it to disk.
+                        sw.Close();
+                    }
                 }
                 catch (Exception e)
                 {
@@ -209,6 +212,9 @@ namespace SelbeRia.Helpers
         public static string GetTextFile(string filter = null, string defaultPath = null, Encoding enc = null)
         {
             var path = GetOpenPath(filter, defaultPath);
+
+            // A cancelled dialog gives an empty path and an empty text, with no error box.
+            if (path == "") return "";
 
             // A null encoding falls back to Encoding.Default.
             return ReadTextFile(path, enc ?? Encoding.Default);

@@ -42,27 +42,34 @@ namespace SelbeRia.Tests
         [Fact]
         public void AddToStartup_UserEntry_ThenMachineEntryWhenElevated()
         {
-            // Windows always has the Run keys; Mono's registry starts without them.
-            var userKey = Registry.CurrentUser.CreateSubKey(WinApiHelper.RegistryRunPath);
-            var machineKey = Registry.LocalMachine.CreateSubKey(WinApiHelper.RegistryRunPath);
+            // Windows always has the Run keys; Mono's registry starts without them. Under Mono a
+            // key handle goes stale once another handle on the key is closed, so each use opens it.
+            Registry.CurrentUser.CreateSubKey(WinApiHelper.RegistryRunPath).Close();
+            Registry.LocalMachine.CreateSubKey(WinApiHelper.RegistryRunPath).Close();
+            var userKey = @"HKEY_CURRENT_USER\" + WinApiHelper.RegistryRunPath;
             const string app = "SelbeRiaTest";
             try
             {
                 WinApiHelper.AddToStartup(app, "/opt/Selbe Ria/app.exe");
-                Assert.Equal("\"/opt/Selbe Ria/app.exe\"", userKey.GetValue(app));
+                Assert.Equal("\"/opt/Selbe Ria/app.exe\"", Registry.GetValue(userKey, app, null));
                 Assert.True(WinApiHelper.IsAppOnUserStartup(app));
 
                 WinApiHelper.AddToStartup(app, "/opt/Selbe Ria/app.exe", false);
                 Assert.True(WinApiHelper.IsAppOnMachineStartup(app));
                 Assert.False(WinApiHelper.IsAppOnUserStartup(app));
 
-                userKey.SetValue(app, " ");
+                Registry.SetValue(userKey, app, " ");
                 Assert.False(WinApiHelper.IsAppOnUserStartup(app));
             }
             finally
             {
-                userKey.DeleteValue(app, false);
-                machineKey.DeleteValue(app, false);
+                foreach (var root in new[] { Registry.CurrentUser, Registry.LocalMachine })
+                {
+                    using (var key = root.OpenSubKey(WinApiHelper.RegistryRunPath, true))
+                    {
+                        key.DeleteValue(app, false);
+                    }
+                }
             }
         }
     }

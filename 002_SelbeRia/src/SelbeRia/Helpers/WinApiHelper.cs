@@ -92,22 +92,26 @@ namespace SelbeRia.Helpers
 
         public static bool IsAppOnUserStartup(string appName)
         {
-            var regKey = Registry.CurrentUser.OpenSubKey(RegistryRunPath, false); // true表示可写
-            // A missing name gives null. A missing, empty or blank value all count as not on
-            // startup.
-            if (string.IsNullOrWhiteSpace(Convert.ToString(regKey.GetValue(appName))))
-                return false;
+            using (var regKey = Registry.CurrentUser.OpenSubKey(RegistryRunPath, false)) // true表示可写
+            {
+                // A missing name gives null. A missing, empty or blank value all count as not on
+                // startup.
+                if (string.IsNullOrWhiteSpace(Convert.ToString(regKey.GetValue(appName))))
+                    return false;
 
-            return true;
+                return true;
+            }
         }
 
         public static bool IsAppOnMachineStartup(string appName)
         {
-            var regKey = Registry.LocalMachine.OpenSubKey(RegistryRunPath, false); // true表示可写
-            if (string.IsNullOrWhiteSpace(Convert.ToString(regKey.GetValue(appName))))
-                return false;
+            using (var regKey = Registry.LocalMachine.OpenSubKey(RegistryRunPath, false)) // true表示可写
+            {
+                if (string.IsNullOrWhiteSpace(Convert.ToString(regKey.GetValue(appName))))
+                    return false;
 
-            return true;
+                return true;
+            }
         }
 
         /// <summary>
@@ -146,6 +150,11 @@ namespace SelbeRia.Helpers
             {
                 // Failures only go to debug output, and the caller gets no signal.
                 Debug.WriteLine(exp);
+            }
+            finally
+            {
+                machineRegKey?.Close();
+                userRegKey?.Close();
             }
         }
 

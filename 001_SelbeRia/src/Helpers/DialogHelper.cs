@@ -142,6 +142,8 @@ namespace SelbeRia.Helpers
         {
             var inputBox = new PasswordBoxWPF();
 
+            inputBox.ValueText.Password = defaultText;
+
             inputBox.ShowDialog();
 
             // The password is returned whichever way the dialog was closed, so Cancel still

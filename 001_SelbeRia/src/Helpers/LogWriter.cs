@@ -31,6 +31,7 @@ namespace SelbeRia.Helpers
 		/// </summary>
 		private static LogWriter instance = null;
 		private static Queue<Log> logQueue;
+		private static object instanceLock = new object();
 		private static DateTime LastFlushed = DateTime.Now;
 		static int maxLogAge = 10; //Maximum age of unflushed log in seconds
 		static int queueSize = 20; //Maximum size of queue to hold unflushed logs
@@ -43,12 +44,16 @@ namespace SelbeRia.Helpers
 		{
 			get
 			{
-				if (instance == null)
+				// The lock keeps two first readers from each creating a queue.
+				lock (instanceLock)
 				{
-					instance = new LogWriter();
-					logQueue = new Queue<Log>();
+					if (instance == null)
+					{
+						instance = new LogWriter();
+						logQueue = new Queue<Log>();
+					}
+					return instance;
 				}
-				return instance;
 			}
 		}
 

@@ -24,9 +24,24 @@ namespace WindowsFirewall
 
     public class FwProfile : INetFwProfile
     {
+        public int Type { get; } = 1;
+
         public bool FirewallEnabled { get; set; } = true;
 
         public bool ExceptionsNotAllowed { get; set; }
+
+        public bool NotificationsDisabled { get; set; }
+
+        public bool UnicastResponsesToMulticastBroadcastDisabled { get; set; }
+
+        // Settings that no caller reads; the stand-in has none.
+        public object RemoteAdminSettings => null;
+
+        public object IcmpSettings => null;
+
+        public object GloballyOpenPorts => null;
+
+        public object Services => null;
 
         public INetFwAuthorizedApplications AuthorizedApplications { get; } = new FwAuthorizedApplications();
     }
@@ -34,6 +49,8 @@ namespace WindowsFirewall
     public class FwAuthorizedApplications : INetFwAuthorizedApplications
     {
         private readonly List<INetFwAuthorizedApplication> apps = new List<INetFwAuthorizedApplication>();
+
+        public int Count => apps.Count;
 
         public void Add(INetFwAuthorizedApplication app)
         {
@@ -43,6 +60,11 @@ namespace WindowsFirewall
         public void Remove(string imageFileName)
         {
             apps.RemoveAll(app => app.ProcessImageFileName == imageFileName);
+        }
+
+        public INetFwAuthorizedApplication Item(string imageFileName)
+        {
+            return apps.Find(app => app.ProcessImageFileName == imageFileName);
         }
 
         public IEnumerator GetEnumerator()

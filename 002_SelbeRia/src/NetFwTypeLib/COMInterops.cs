@@ -6,7 +6,8 @@ namespace NetFwTypeLib
 {
     /// <summary>
     /// These declarations bind to the Windows Firewall COM API; their GUIDs and DispIds must match
-    /// its type library, or the calls fail.
+    /// its type library, or the calls fail. The calls go through the vtable, so each interface also
+    /// declares the library's members in its order, up to the last one used.
     /// </summary>
     [
         ComImport,
@@ -31,6 +32,9 @@ namespace NetFwTypeLib
     ]
     public interface INetFwAuthorizedApplications : IEnumerable
     {
+        [DispId(1)]
+        int Count { get; }
+
         [DispId(2)]
         void Add([MarshalAs(UnmanagedType.Interface), In] INetFwAuthorizedApplication app);
 
@@ -40,6 +44,9 @@ namespace NetFwTypeLib
         [DispId(3)]
         void Remove([MarshalAs(UnmanagedType.BStr), In] string imageFileName);
 
+        [DispId(4)]
+        [return: MarshalAs(UnmanagedType.Interface)]
+        INetFwAuthorizedApplication Item([MarshalAs(UnmanagedType.BStr), In] string imageFileName);
 
         /// <summary>
         /// DispId -4 is the standard COM enumerator id. The custom marshaler wraps the returned COM
@@ -84,6 +91,11 @@ namespace NetFwTypeLib
     ]
     public interface INetFwProfile
     {
+        /// <summary>
+        /// NET_FW_PROFILE_TYPE: 0 domain, 1 standard.
+        /// </summary>
+        [DispId(1)]
+        int Type { get; }
 
         [DispId(2)]
         bool FirewallEnabled { get; [param: In] set; }
@@ -91,6 +103,23 @@ namespace NetFwTypeLib
         [DispId(3)]
         bool ExceptionsNotAllowed { get; [param: In] set; }
 
+        [DispId(4)]
+        bool NotificationsDisabled { get; [param: In] set; }
+
+        [DispId(5)]
+        bool UnicastResponsesToMulticastBroadcastDisabled { get; [param: In] set; }
+
+        [DispId(6)]
+        object RemoteAdminSettings { [return: MarshalAs(UnmanagedType.Interface)] get; }
+
+        [DispId(7)]
+        object IcmpSettings { [return: MarshalAs(UnmanagedType.Interface)] get; }
+
+        [DispId(8)]
+        object GloballyOpenPorts { [return: MarshalAs(UnmanagedType.Interface)] get; }
+
+        [DispId(9)]
+        object Services { [return: MarshalAs(UnmanagedType.Interface)] get; }
 
         [DispId(10)]
         INetFwAuthorizedApplications AuthorizedApplications { [return: MarshalAs(UnmanagedType.Interface)] get; }

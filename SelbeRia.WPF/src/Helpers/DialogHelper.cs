@@ -34,9 +34,7 @@ namespace SelbeRia.Helpers
         {
             // MessageBox.Show takes the buttons before the icon, the reverse of this method's
             // parameter order.
-            var result = MessageBox.Show(text, caption, mb, m);
-
-            return result;
+            return MessageBox.Show(text, caption, mb, m);
         }
 
         /// <summary>
@@ -45,9 +43,7 @@ namespace SelbeRia.Helpers
         public static MessageBoxResult PopUpError(string text, string caption)
         {
             // Hand is the same icon as MessageBoxImage.Error.
-            var result = PopUpMessage(text, caption, MessageBoxImage.Hand, MessageBoxButton.OK);
-
-            return result;
+            return PopUpMessage(text, caption, MessageBoxImage.Hand, MessageBoxButton.OK);
         }
 
         /// <summary>
@@ -64,9 +60,7 @@ namespace SelbeRia.Helpers
                        $"Inner Exception: {ex.InnerException}\r\n" +
                        $"Stack Trace: {ex.StackTrace}";
 
-            var result = PopUpMessage(text, caption, MessageBoxImage.Hand, MessageBoxButton.OK);
-
-            return result;
+            return PopUpMessage(text, caption, MessageBoxImage.Hand, MessageBoxButton.OK);
         }
 
         /// <summary>
@@ -164,9 +158,7 @@ namespace SelbeRia.Helpers
 
             // Key holds the login and Value the password. Both are returned even when the dialog
             // was cancelled.
-            var result = new KeyValuePair<string, string>(inputBox.LoginText.Text, inputBox.PasswordText.Password);
-
-            return result;
+            return new KeyValuePair<string, string>(inputBox.LoginText.Text, inputBox.PasswordText.Password);
         }
 
         /// <summary>

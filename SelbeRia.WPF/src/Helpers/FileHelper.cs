@@ -84,7 +84,7 @@ namespace SelbeRia.Helpers
                 {
                     var filelength = (int)fs.Length;
                     fileBytes = new byte[filelength];
-                    fs.Read(fileBytes, 0, (int)filelength);
+                    fs.Read(fileBytes, 0, filelength);
                 }
             }
             catch (Exception ex)
@@ -233,7 +233,7 @@ namespace SelbeRia.Helpers
             var files = directoryInfo.GetFiles("*", SearchOption.AllDirectories);
 
             // Cerco di creare una var-> value paire tra extension e numero file.
-            var fileTypes = files.Cast<FileSystemInfo>().GroupBy(f => f.Extension).Select(extensions => new { FileType = extensions }).ToList(); ;
+            var fileTypes = files.GroupBy(f => f.Extension).Select(extensions => new { FileType = extensions }).ToList();
 
             // Cerco di dumpare il tutto per riconverterlo.
             var result = new List<FileTypeInfo>();

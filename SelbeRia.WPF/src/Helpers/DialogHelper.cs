@@ -30,11 +30,11 @@ namespace SelbeRia.Helpers
         /// <summary>
         /// PopUp info.
         /// </summary>
-        public static MessageBoxResult PopUpMessage(string text, string caption, MessageBoxImage m, MessageBoxButton mb)
+        public static MessageBoxResult PopUpMessage(string text, string caption, MessageBoxImage icon, MessageBoxButton button)
         {
             // MessageBox.Show takes the buttons before the icon, the reverse of this method's
             // parameter order.
-            return MessageBox.Show(text, caption, mb, m);
+            return MessageBox.Show(text, caption, button, icon);
         }
 
         /// <summary>

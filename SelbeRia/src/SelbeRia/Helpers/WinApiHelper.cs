@@ -76,18 +76,18 @@ namespace SelbeRia.Helpers
         public static bool IsElevated()
         {
             // Any failure reading the identity yields false, so errors read as not administrator.
-            var identity = false;
+            var isAdministrator = false;
 
             try
             {
                 var windowsIdentity = WindowsIdentity.GetCurrent();
                 var principal = new WindowsPrincipal(windowsIdentity);
-                identity = principal.IsInRole(WindowsBuiltInRole.Administrator);
+                isAdministrator = principal.IsInRole(WindowsBuiltInRole.Administrator);
             } catch (Exception) {
-                identity = false;
+                isAdministrator = false;
             }
 
-            return identity;
+            return isAdministrator;
         }
 
         public static bool IsAppOnUserStartup(string appName)

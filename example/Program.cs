@@ -11,7 +11,7 @@ using SelbeRia.Helpers;
 namespace SelbeRia.Example
 {
     /// <summary>
-    /// Shows the jobs of SelbeRia that run without Windows on the folder given as argument.
+    /// Shows what SelbeRia does without Windows, on the folder given as argument.
     /// </summary>
     public static class Program
     {

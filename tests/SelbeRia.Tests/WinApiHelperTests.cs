@@ -9,7 +9,7 @@ namespace SelbeRia.Tests
     public class WinApiHelperTests
     {
         [Fact]
-        public void PowerJobs_ReachExitWindowsExAndSetSuspendState()
+        public void PowerMethods_ReachExitWindowsExAndSetSuspendState()
         {
             var log = Path.GetTempFileName();
             Environment.SetEnvironmentVariable("SELBERIA_WINAPI_LOG", log);
